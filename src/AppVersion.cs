@@ -155,6 +155,6 @@ public class AppVersion
 
     public override int GetHashCode()
     {
-        return System.HashCode.Combine(Major, Minor, Build, Revision);
+        return HashCode.Combine(Major, Minor, Build, Revision);
     }
 }

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using TELTATRO.Configuration.Core;
 
 namespace TELTATRO.Configuration.Core;
 
