@@ -50,8 +50,7 @@ public class AppEnvironmentConfiguration
         // Clone makes each element independent of the source's JsonDocument. The new dictionary
         // uses the default key comparer, whatever comparer the source used.
         Sections = source.Sections == null ? null
-            : new Dictionary<string, JsonElement>(source.Sections.ToDictionary(
-                entry => entry.Key, entry => entry.Value.Clone()));
+            : source.Sections.ToDictionary(entry => entry.Key, entry => entry.Value.Clone());
     }
 
     /// <summary>
