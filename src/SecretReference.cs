@@ -62,7 +62,7 @@ public class SecretReferenceJsonConverter : JsonConverter<SecretReference>
 		if (reader.TokenType != JsonTokenType.StartObject)
 			throw new JsonException("Expected a string or an object with a '$secretRef' property for a SecretReference.");
 
-		string? shortPath = null;
+		string? secretPath = null;
 		while (reader.Read())
 		{
 			// Other values are consumed by Skip below, so a nested object's end never stops this
@@ -76,13 +76,13 @@ public class SecretReferenceJsonConverter : JsonConverter<SecretReference>
 			// one wins.
 			reader.Read();
 			if (string.Equals(property, SecretRefPropertyName, StringComparison.OrdinalIgnoreCase))
-				shortPath = reader.GetString();
+				secretPath = reader.GetString();
 			else
 				reader.Skip();
 		}
 
 		// A missing or empty "$secretRef" gives null, not an empty reference.
-		return string.IsNullOrEmpty(shortPath) ? null : new SecretReference(shortPath);
+		return string.IsNullOrEmpty(secretPath) ? null : new SecretReference(secretPath);
 	}
 
 	public override void Write(Utf8JsonWriter writer, SecretReference? value, JsonSerializerOptions options)
