@@ -1,5 +1,4 @@
 using System;
-using TELTATRO.Configuration.Core;
 using Xunit;
 
 namespace TELTATRO.Configuration.Core.Tests;

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Text.Json;
-using TELTATRO.Configuration.Core;
 using Xunit;
 
 namespace TELTATRO.Configuration.Core.Tests;

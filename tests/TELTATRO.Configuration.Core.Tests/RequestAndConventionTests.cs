@@ -1,5 +1,4 @@
 using System;
-using TELTATRO.Configuration.Core;
 using TELTATRO.Configuration.Core.Configuration;
 using Xunit;
 
